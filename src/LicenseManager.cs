@@ -41,7 +41,7 @@ internal sealed class LicenseManager
 		AppState.WriteLog("通信開始");
 		using (TcpClient tcpClient = new TcpClient())
 		{
-			IPAddress address = IPAddress.Parse("203.0.113.10");
+			IPAddress address = IPAddress.Parse(Settings.Default.ssl_test_address);
 			tcpClient.Connect(new IPEndPoint(address, port));
 			using (SslStream sslStream = new SslStream(tcpClient.GetStream(), leaveInnerStreamOpen: false, ValidateServerCertificate))
 			{

@@ -1,0 +1,6 @@
+internal sealed class CertificateData
+{
+	public string FilePath;
+
+	public string Header;
+}
