@@ -35,7 +35,7 @@ if [ -z "$DISPLAY" ]; then
 fi
 
 if [ "$1" = test ]; then
-    mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe tests/bin/Debug/net48/print_revolution.Tests.dll
+    mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe tests/bin/Debug/net48/print_revolution.Tests.dll
 else
     cd src/bin/Debug/net48 && exec mono print_revolution.exe
 fi

@@ -8,7 +8,7 @@ internal sealed partial class PrintImageTask
 	{
 		public void OnQueryPageSettings(object sender, QueryPageSettingsEventArgs e)
 		{
-			e.PageSettings.Landscape = this.Image.Width > this.Image.Height;
+			e.PageSettings.Margins = new Margins(0, 0, 0, 0);
 		}
 
 		public void OnPrintPage(object sender, PrintPageEventArgs e)
