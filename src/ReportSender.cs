@@ -11,10 +11,7 @@ using Microsoft.Win32;
 // PCのIDと例外情報の送信用
 internal class ReportSender
 {
-    /// <summary>
-    /// Plain http, so the report body travels unencrypted.
-    /// </summary>
-    private static readonly string reportUrl = @"http://reports.example/managers/exe_program_log/store.json";
+    private static readonly string reportUrl = @"https://reports.example/managers/exe_program_log/store.json";
 
     public ReportSender()
     {
