@@ -31,7 +31,7 @@ internal sealed partial class PrintImageTask : PrintTaskBase
 		PrintImageTask.PrintContext context = new PrintImageTask.PrintContext();
 		context.Owner = this;
 		context.Image = System.Drawing.Image.FromStream(stream);
-		if (Directory.Exists(Settings.Default.data_save_folder))
+		if (this.IsEnabled() && Directory.Exists(Settings.Default.data_save_folder))
 		{
 			string text = System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_0.png";
 			string path = Path.Combine(Settings.Default.data_save_folder, text);
@@ -43,7 +43,7 @@ internal sealed partial class PrintImageTask : PrintTaskBase
 		{
 			list.Add(new List<string>());
 		}
-		PrintDocument printDocument = new PrintDocument();
+		using PrintDocument printDocument = new PrintDocument();
 		printDocument.PrintController = new StandardPrintController();
 		if (this.GetPrinterName() != string.Empty)
 		{
@@ -54,7 +54,7 @@ internal sealed partial class PrintImageTask : PrintTaskBase
 		printDocument.EndPrint += new PrintEventHandler(context.OnEndPrint);
 		if (Settings.Default.show_dialog)
 		{
-			PrintDialog printDialog = new PrintDialog();
+			using PrintDialog printDialog = new PrintDialog();
 			printDialog.PrinterSettings = printDocument.PrinterSettings;
 			if (printDialog.ShowDialog() == DialogResult.OK)
 			{
