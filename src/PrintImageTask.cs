@@ -31,7 +31,7 @@ internal sealed partial class PrintImageTask : PrintTaskBase
 		PrintImageTask.PrintContext context = new PrintImageTask.PrintContext();
 		context.Owner = this;
 		context.Image = System.Drawing.Image.FromStream(stream);
-		if (this.IsEnabled() && Directory.Exists(Settings.Default.data_save_folder))
+		if (this.IsEnabled())
 		{
 			string text = System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_0.png";
 			string path = Path.Combine(Settings.Default.data_save_folder, text);
