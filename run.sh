@@ -23,13 +23,14 @@ lpstat -p PDF > /dev/null 2>&1 || lpadmin -p PDF -E -v cups-pdf:/ -P /usr/share/
 lpadmin -d PDF
 
 # The licence and report servers' stand-in, reached through http_proxy; Mono trusts its
-# certificate for reports.example.
+# certificate for reports.example. Each checkout makes its own, with a subject of its own, so that
+# another checkout's certificate in Mono's store is not taken for it.
 cert=stubs/report_server.pem
 if [ ! -f "$cert" ]; then
-    openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=reports.example \
+    openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=reports.example/OU=$(date +%s%N)" \
         -addext subjectAltName=DNS:reports.example -keyout "$cert" -out "$cert" 2> /dev/null
-    cert-sync --quiet --user "$cert"
 fi
+cert-sync --quiet --user "$cert"
 export REPORT_FILE="$PWD/reports.txt" http_proxy=http://127.0.0.1:3128 no_proxy=localhost,127.0.0.1
 if ! (echo > /dev/tcp/127.0.0.1/3128) 2> /dev/null; then
     python3 stubs/servers.py 3128 "$REPORT_FILE" "$cert" > /dev/null 2>&1 &
