@@ -38,7 +38,7 @@ public class AppState : ApplicationContext
         menu.Items.Add("ログ表示", null, (sender, e) => ShowMainForm());
         menu.Items.Add("終了", null, (sender, e) => ExitThread());
         notify_icon = new NotifyIcon();
-        notify_icon.Icon = Icon.FromHandle(ResourceStrings.GetBitmapResource01().GetHicon());
+        notify_icon.Icon = Icon.FromHandle(ResourceStrings.GetIcon1().GetHicon());
         notify_icon.ContextMenuStrip = menu;
         notify_icon.Visible = true;
 
@@ -117,14 +117,14 @@ public class AppState : ApplicationContext
             }
             if (!File.Exists(Path.Combine(Application.StartupPath, Settings.Default.cert_file_path)))
             {
-                WriteLog(ResourceStrings.GetStringResource07());
+                WriteLog(ResourceStrings.GetServerFileIsNotDetected());
                 license_manager.DownloadCertificate(Environment.MachineName);
             }
             CertificateData certificate_data = license_manager.LoadCertificateData();
             string expiration_date = GetExpirationDate(certificate_data);
             if (!license_manager.IsCurrentlyValid(expiration_date))
             {
-                WriteLog(ResourceStrings.GetStringResource06());
+                WriteLog(ResourceStrings.GetServerDelIsInvalid());
                 license_manager.DeleteCertificateFile();
             }
             if (!license_manager.HasThreeDaysRemaining(expiration_date))
@@ -137,7 +137,7 @@ public class AppState : ApplicationContext
         }
         catch (Exception ex)
         {
-            WriteLog(ResourceStrings.GetStringResource04() + ": " + ex.Message);
+            WriteLog(ResourceStrings.GetNetworkServerCouldNotStarted() + ": " + ex.Message);
         }
     }
 
@@ -171,7 +171,7 @@ public class AppState : ApplicationContext
         server.Setup(Settings.Default.server_port, certificate_data.FilePath, certificate_data.Header);
         server.NewMessageReceived += Server_NewMessageReceived;
         server.Start();
-        WriteLog(ResourceStrings.GetStringResource08());
+        WriteLog(ResourceStrings.GetServerThreadStarted());
     }
 
     static void Server_NewMessageReceived(WebSocketSession session, string message)

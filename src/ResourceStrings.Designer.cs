@@ -46,7 +46,7 @@ internal class ResourceStrings
     /// <summary>
     ///   bpac_d_not_installed のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource01()
+    internal static string GetBpacDNotInstalled()
     {
         return GetResourceManager().GetString("bpac_d_not_installed", resourceCulture);
     }
@@ -54,7 +54,7 @@ internal class ResourceStrings
     /// <summary>
     ///   error のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource02()
+    internal static string GetError()
     {
         return GetResourceManager().GetString("error", resourceCulture);
     }
@@ -62,7 +62,7 @@ internal class ResourceStrings
     /// <summary>
     ///   IP_ADDRESS_MAC_ADDRESS_points_ID のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource03()
+    internal static string GetIpAddressMacAddressPointsId()
     {
         return GetResourceManager().GetString("IP_ADDRESS_MAC_ADDRESS_points_ID", resourceCulture);
     }
@@ -70,7 +70,7 @@ internal class ResourceStrings
     /// <summary>
     ///   network_server_could_not_started のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource04()
+    internal static string GetNetworkServerCouldNotStarted()
     {
         return GetResourceManager().GetString("network_server_could_not_started", resourceCulture);
     }
@@ -78,7 +78,7 @@ internal class ResourceStrings
     /// <summary>
     ///   send_data のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource05()
+    internal static string GetSendData()
     {
         return GetResourceManager().GetString("send_data", resourceCulture);
     }
@@ -86,7 +86,7 @@ internal class ResourceStrings
     /// <summary>
     ///   server_del_is_invalid のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource06()
+    internal static string GetServerDelIsInvalid()
     {
         return GetResourceManager().GetString("server_del_is_invalid", resourceCulture);
     }
@@ -94,7 +94,7 @@ internal class ResourceStrings
     /// <summary>
     ///   server_file_is_not_detected のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource07()
+    internal static string GetServerFileIsNotDetected()
     {
         return GetResourceManager().GetString("server_file_is_not_detected", resourceCulture);
     }
@@ -102,7 +102,7 @@ internal class ResourceStrings
     /// <summary>
     ///   server_thread_started のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource08()
+    internal static string GetServerThreadStarted()
     {
         return GetResourceManager().GetString("server_thread_started", resourceCulture);
     }
@@ -135,7 +135,7 @@ internal class ResourceStrings
     /// <summary>
     ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapResource01()
+    internal static System.Drawing.Bitmap GetIcon1()
     {
         object obj = GetResourceManager().GetObject("Icon_1", resourceCulture);
         return ((global::System.Drawing.Bitmap)(obj));
@@ -144,7 +144,7 @@ internal class ResourceStrings
     /// <summary>
     ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapResource02()
+    internal static System.Drawing.Bitmap GetIcon2()
     {
         object obj = GetResourceManager().GetObject("Icon_2", resourceCulture);
         return ((global::System.Drawing.Bitmap)(obj));
@@ -153,7 +153,7 @@ internal class ResourceStrings
     /// <summary>
     ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapResource03()
+    internal static System.Drawing.Bitmap GetIcon3()
     {
         object obj = GetResourceManager().GetObject("Icon_3", resourceCulture);
         return ((global::System.Drawing.Bitmap)(obj));
@@ -162,7 +162,7 @@ internal class ResourceStrings
     /// <summary>
     ///   型 System.Drawing.Bitmap のローカライズされたリソースを検索します。
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapResource04()
+    internal static System.Drawing.Bitmap GetIcon4()
     {
         object obj = GetResourceManager().GetObject("Icon_4", resourceCulture);
         return ((global::System.Drawing.Bitmap)(obj));
@@ -171,7 +171,7 @@ internal class ResourceStrings
     /// <summary>
     ///   under_bar_str のローカライズされた文字列を検索します。
     /// </summary>
-    internal static string GetStringResource14()
+    internal static string GetUnderBarStr()
     {
         return GetResourceManager().GetString("under_bar_str", resourceCulture);
     }

@@ -14,8 +14,8 @@ public class LicenceTests
         string[] log = AppState.output_message_list.Skip(start).ToArray();
         Assert.Equal("認証送信", log.First());
         Assert.Contains("Status更新", log);
-        Assert.Equal(ResourceStrings.GetStringResource04() + ": " + new LicenseException().Message, log.Last());
-        Assert.DoesNotContain(ResourceStrings.GetStringResource08(), log);
+        Assert.Equal(ResourceStrings.GetNetworkServerCouldNotStarted() + ": " + new LicenseException().Message, log.Last());
+        Assert.DoesNotContain(ResourceStrings.GetServerThreadStarted(), log);
     }
 
     [Fact]
