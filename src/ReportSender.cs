@@ -108,7 +108,7 @@ internal class ReportSender
     }
 
     // 例外処理をサーバに送る
-    public static string SendReport(string str)
+    public static string SendReport(string errorMessage)
     {
         // The result is discarded; only the product ID is sent.
         GetFirstMacAddress();
@@ -122,13 +122,13 @@ internal class ReportSender
         //例外処理
         var postData = string.Concat(
             "exe_program_log[product_id]=", productId,
-            "&exe_program_log[error_message]=", System.Web.HttpUtility.UrlEncode(str, encoding));
+            "&exe_program_log[error_message]=", HttpUtility.UrlEncode(errorMessage, encoding));
         // ASCII is enough because UrlEncode has already turned every non-ASCII character into %XX
         // escapes.
         byte[] postBytes = Encoding.ASCII.GetBytes(postData);
         //WebRequestの作成。
 
-        System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls | System.Net.SecurityProtocolType.Tls11 | System.Net.SecurityProtocolType.Tls12;
+        ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
         // The timestamp query string makes each URL distinct, for example "?t=20240101_120000".
         var request = WebRequest.Create(reportUrl + "?t=" + DateTime.Now.ToString("yyyyMMdd_HHmmss"));
