@@ -10,7 +10,7 @@ internal sealed partial class PrintImageTask : PrintTaskBase
 {
 	private sealed partial class PrintContext
 	{
-		public System.Drawing.Image Image;
+		public Image Image;
 
 		public PrintImageTask Owner;
 
@@ -21,20 +21,20 @@ internal sealed partial class PrintImageTask : PrintTaskBase
 		}
 	}
 
-	public PrintImageTask(string id, WebSocketSession session, bool save_image_flag)
-		: base(id, session, save_image_flag)
+	public PrintImageTask(string printer_name, WebSocketSession session, bool save_image_flag)
+		: base(printer_name, session, save_image_flag)
 	{
 	}
 
 	public override void PrintStream(Stream stream, PrintJobRequest request)
 	{
-		PrintImageTask.PrintContext context = new PrintImageTask.PrintContext();
+		PrintContext context = new PrintContext();
 		context.Owner = this;
-		context.Image = System.Drawing.Image.FromStream(stream);
-		if (this.IsEnabled())
+		context.Image = Image.FromStream(stream);
+		if (this.IsSaveImageEnabled())
 		{
-			string text = System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_0.png";
-			string path = Path.Combine(Settings.Default.data_save_folder, text);
+			string fileName = System.DateTime.Now.ToString("yyyyMMddHHmmss") + "_0.png";
+			string path = Path.Combine(Settings.Default.data_save_folder, fileName);
 			context.Image.Save(path);
 		}
 		context.PageIndex = 0;

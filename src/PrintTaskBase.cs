@@ -7,15 +7,15 @@ internal abstract class PrintTaskBase
 
 	private WebSocketSession session;
 
-	private bool enabled;
+	private bool saveImageEnabled;
 
 	public abstract void PrintStream(Stream stream, PrintJobRequest request);
 
-	public PrintTaskBase(string id, WebSocketSession session, bool save_image_flag)
+	public PrintTaskBase(string printer_name, WebSocketSession session, bool save_image_flag)
 	{
-		this.SetPrinterName(id);
+		this.SetPrinterName(printer_name);
 		this.SetSession(session);
-		this.SetEnabled(save_image_flag);
+		this.SetSaveImageEnabled(save_image_flag);
 	}
 
 	public string GetPrinterName()
@@ -38,13 +38,13 @@ internal abstract class PrintTaskBase
 		this.session = value;
 	}
 
-	public bool IsEnabled()
+	public bool IsSaveImageEnabled()
 	{
-		return this.enabled;
+		return this.saveImageEnabled;
 	}
 
-	public void SetEnabled(bool value)
+	public void SetSaveImageEnabled(bool value)
 	{
-		this.enabled = value;
+		this.saveImageEnabled = value;
 	}
 }
